@@ -67,6 +67,12 @@ namespace CircuitsSolver.Tests
             int horCount, vertCount;
             CircSolver.getCounterRate(matrica, 4, 4, 2, 8, out counterRate, out horCount, out vertCount);
             Assert.Equal(28.57142, counterRate, 4);//geriausias rastas, ne blogesnis
+
+            //galimiEjimaiIS1 neatmeta pirmo galimo ejimo, o kitus atmeta nepriklausomai nuo x
+            solver = new CircSolver(7, 5, 3, 0);
+            solver.Solve();
+            CircSolver.getCounterRate(solver.GerosMatricos[0], 7, 5, 3, 11, out counterRate, out horCount, out vertCount);
+            Assert.Equal(34.44444, counterRate, 4);
         }
 
         //Sukuria viena kontura is nurodytu tasku, kiti vamzdeliai nenaudojami

@@ -354,7 +354,7 @@ namespace CircuitsSolver
             foreach (int enumeris in ejimas)
                 if (enumeris != 0)
                 {
-                    foreach (int i in (from s in ejimas where x != enumeris select s))
+                    foreach (int i in (from s in ejimas where s != enumeris select s))
                     {
                         switch (i)
                         {
